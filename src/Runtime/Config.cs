@@ -10,7 +10,7 @@ namespace CalriTro.Runtime
         /// Unique config guid
         /// </summary>
         [SerializeField, HideInInspector]
-        private ConfigGuid configGuid;
+        private ConfigGuid configGuid = new ConfigGuid(System.Guid.NewGuid().ToString("N"));
 
         /// <summary>
         /// Serialized field to storing guid

@@ -7,5 +7,10 @@ namespace CalriTro.Runtime
     {
         [SerializeField]
         private string guidHex;
+
+        public ConfigGuid(string guidHex)
+        {
+            this.guidHex = guidHex;
+        }
     }
 }
