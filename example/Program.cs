@@ -1,4 +1,4 @@
-// The start: does Unity's part (places the ConfigsData asset, steps the coroutine) and calls Configs as a game's script does.
+// An example host: does Unity's part (places the ConfigsData asset, steps the coroutine) and calls Configs as a game's script does.
 using System;
 using System.Collections;
 using CalriTro.Runtime;
